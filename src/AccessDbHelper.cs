@@ -35,10 +35,17 @@ namespace Common
             conn.Open();
             OleDbDataAdapter adapter = new OleDbDataAdapter(sqlstr, conn);
             DataSet ds = new DataSet();
-            // The result table is named by tablename, so callers read it back as
-            // ds.Tables[tablename].
-            adapter.Fill(ds, tablename);
-            conn.Close();
+            try
+            {
+                // The result table is named by tablename, so callers read it back as
+                // ds.Tables[tablename].
+                adapter.Fill(ds, tablename);
+            }
+            finally
+            {
+                // Closed on failure too, so a failed query doesn't keep the database file open.
+                conn.Close();
+            }
             return ds;
         }
 
