@@ -21,14 +21,14 @@ namespace Common
             rsp = req.GetResponse();
 
             // The page is always decoded as UTF-8, whatever charset the server declares.
-            Encoding enc = System.Text.Encoding.GetEncoding("utf-8");
+            Encoding enc = Encoding.GetEncoding("utf-8");
             StreamReader sr = null;
             StreamWriter sw = null;
             string temp = null;
             try
             {
                 //创建可以对请求的响应进行读取的流对象。
-                sr = new System.IO.StreamReader(rsp.GetResponseStream(), enc);
+                sr = new StreamReader(rsp.GetResponseStream(), enc);
                 temp = sr.ReadToEnd();
             }
             catch (Exception e) { throw e; }
@@ -48,7 +48,7 @@ namespace Common
             try
             {
                 // Overwrites any existing file, written as UTF-8 like the download was read.
-                sw = new System.IO.StreamWriter(filePath, false, enc);
+                sw = new StreamWriter(filePath, false, enc);
                 sw.Write(temp);
                 sw.Flush();
             }
