@@ -22,8 +22,7 @@ namespace Common
             string constr = "Provider=Microsoft.Jet.OLEDB.4.0;"
                             + "Data Source=" + HttpContext.Current.Server.MapPath("/App_Data/ts2009.mdb");
             // The connection is returned unopened; callers open and close it themselves.
-            OleDbConnection myconn = new OleDbConnection(constr);
-            return myconn;
+            return new OleDbConnection(constr);
         }
 
         /// <summary>
